@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// GamePlayManager class
+/// </summary>
+public class GamePlayManager : MonoBehaviour
+{
+   
+}

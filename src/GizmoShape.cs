@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum GizmoShape { Cube, Sphere }

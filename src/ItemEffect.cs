@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum ItemEffect { Pulsing, Fade, None }

@@ -1,0 +1,1 @@
+public enum TPCameraMode { FreeDirectional, FixedAngle, FixedPoint }
