@@ -203,7 +203,7 @@ public class UIBaseScreen : MonoBehaviour
         IntegrationManager.Instance.OnRewardedVideoCallBack -= videoCallBack;
 
 
-        if (_result.Equals(RewardVideoResults.FINISHED))
+        if (_result.Equals(RewardVideoResults.Completed))
         {
             if (_type.Equals(RewardType.Cash))
             {

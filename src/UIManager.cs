@@ -328,7 +328,7 @@ public class UIManager : MonoBehaviour
         // Any result ends the subscription, including skipped or failed videos. Only a Finished
         // video with a Cash reward adds money.
         Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack -= onRewardedvedioCallback;
-        if (_result == RewardVideoResults.Finished)
+        if (_result == RewardVideoResults.Completed)
         {
             if (_rewardType == RewardType.Cash)
             {

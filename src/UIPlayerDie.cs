@@ -102,7 +102,7 @@ public class UIPlayerDie : MonoBehaviour {
 	{
 		// Unsubscribes on any result, so a single request gets a single callback.
 		Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack -= CallBackForVideo;
-		if (_result == Zalrotro.RewardVideoResults.Finished && _type == Zalrotro.RewardType.Cash)
+		if (_result == Zalrotro.RewardVideoResults.Completed && _type == Zalrotro.RewardType.Cash)
 		{
 			gameObject.SetActive(false);
 		}

@@ -144,7 +144,7 @@ namespace AltaLia
             }
 
             // engine force control
-            if (GameControl.heliForward == true)
+            if (Move_up == true)
             {
                 // These steps are per frame, not per second, so the ramp speed depends on frame
                 // rate. Clamping goes through the setter, which keeps the rotors and pitch in
@@ -153,7 +153,7 @@ namespace AltaLia
                 if (EngineForce > 100)
                     EngineForce = 100.0f;
             }
-            if (GameControl.heliBackward == true)
+            if (Move_Down == true)
             {
                 EngineForce -= 0.5f;
                 if (EngineForce < 0)
