@@ -155,11 +155,11 @@ public class CustomGameManager : MonoBehaviour
             Up(false);
         }
 
-        // Right after flight starts, the hero is lifted 0.005 per frame while this object's own y,
-        // not the hero's, is below -8. The lift stops as soon as either condition fails.
+        // Right after flight starts, the hero is lifted 0.005 per frame while its y is below -8.
+        // The lift stops as soon as either condition fails.
         if (flyVar && goUpfirst)
         {
-            if (transform.position.y < -8)
+            if (Player.transform.position.y < -8)
                 Player.transform.position = new Vector3(Player.transform.position.x, Player.transform.position.y + 0.005f, Player.transform.position.z);
             else
                 goUpfirst = false;

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class GameConfiguration : Singleton<GameConfiguration> {
 
-	public static string gameName;
-	public static string gameCashKey;
-	public static string gameSoundKey;
-	public static string gameMusicKey;
-	public static string gameSensitivityKey;
-	public static string gameSelectedPlayerKey;
+	public static string gameName = "Game";
+	public static string gameCashKey = "Cash";
+	public static string gameSoundKey = "Sound";
+	public static string gameMusicKey = "Music";
+	public static string gameSensitivityKey = "Sensitivity";
+	public static string gameSelectedPlayerKey = "SelectedPlayer";
 
 	void Awake()
 	{

@@ -16,6 +16,7 @@ public class UIPauseGame : MonoBehaviour {
 
 	void OnEnable()
 	{
+		LeaveThisMission();
 	}
 
 	/// <summary>

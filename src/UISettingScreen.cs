@@ -47,8 +47,9 @@ public class UISettingScreen : MonoBehaviour {
 		if (soundToggle.Equals (0)) {
 			btn_SoundToggle.GetComponent<Image>().sprite = sprite_On;
 			// Sound and music both drive the same camera AudioSource. Turning one on sets volume
-			// but does not unmute, so a mute set by the other toggle stays in place.
+			// and unmutes it.
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().volume = 1f;
+			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = false;
 		} else {
 			btn_SoundToggle.GetComponent<Image>().sprite = sprite_Off;
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = true;
@@ -57,6 +58,7 @@ public class UISettingScreen : MonoBehaviour {
 		if (musicToggle.Equals (0)) {
 			btn_MusicToggle.GetComponent<Image>().sprite = sprite_On;
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().volume = 1f;
+			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = false;
 		} else {
 			btn_MusicToggle.GetComponent<Image>().sprite = sprite_Off;
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = true;

@@ -80,6 +80,11 @@ namespace AltaLia
         {
             if (activeControl)
             {
+                // In button mode a held direction button gives full input along it, none when released.
+                if (controlMode == ControlMode.buttons)
+                {
+                    hMove = new Vector2((Right_move ? 1 : 0) - (Left_move ? 1 : 0), (Forward_move ? 1 : 0) - (Backward_move ? 1 : 0));
+                }
                 {
                     // Joystick steering applies only in joystick mode while airborne; on the
                     // ground hMove keeps its last value.
