@@ -46,6 +46,16 @@ public static class Scenes
         return b;
     }
 
+    /// <summary>A hidden popup: a question and two buttons.</summary>
+    static GameObject Popup(string name, string question, string yes, UnityAction onYes, string no, UnityAction onNo)
+    {
+        GameObject popup = Ui(name, canvas, false);
+        Label("Question", popup.transform, question);
+        Btn(yes, popup.transform, onYes);
+        Btn(no, popup.transform, onNo);
+        return popup;
+    }
+
     static GameObject Thing(string name, Transform parent, Vector3 position, string tag = "Untagged", bool active = true)
     {
         var go = new GameObject(name) { tag = tag };
@@ -118,27 +128,11 @@ public static class Scenes
         heroes.selectBtn = Btn("Select", selection, ui.SelectButton).gameObject;
         Btn("Back", selection, ui.backBtnClick);
         ui.PlayerSelectionScreen = selection.gameObject;
-        heroes.BuyConfirmation = Ui("BuyConfirmation", canvas, false);
-        Label("Question", heroes.BuyConfirmation.transform, "Buy this hero?");
-        Btn("BuyYes", heroes.BuyConfirmation.transform, heroes.BuyYes);
-        Btn("BuyNo", heroes.BuyConfirmation.transform, heroes.BuyNo);
-        heroes.InsuffecientcoinsPanel = Ui("NotEnoughCash", canvas, false);
-        Label("Message", heroes.InsuffecientcoinsPanel.transform, "Not enough cash. Buy it from the store?");
-        Btn("BuyInApp", heroes.InsuffecientcoinsPanel.transform, heroes.BuyInApp);
-        Btn("DontBuyInApp", heroes.InsuffecientcoinsPanel.transform, heroes.DontBuyInApp);
-
-        ui.ExitScreen = Ui("ExitScreen", canvas, false);
-        Label("Question", ui.ExitScreen.transform, "Do you want to exit?");
-        Btn("ExitYes", ui.ExitScreen.transform, ui.exitYesBtnClick);
-        Btn("ExitNo", ui.ExitScreen.transform, ui.exitNoBtnClick);
-        ui.rateUsPopUp = Ui("RatePopup", canvas, false);
-        Label("Question", ui.rateUsPopUp.transform, "Rate us?");
-        Btn("RateYes", ui.rateUsPopUp.transform, ui.rateBtnClick);
-        Btn("RateNo", ui.rateUsPopUp.transform, ui.rateNoBtnClick);
-        ui.moreGamePopUp = Ui("MoreGamesPopup", canvas, false);
-        Label("Question", ui.moreGamePopUp.transform, "See more games?");
-        Btn("MoreGamesYes", ui.moreGamePopUp.transform, ui.MoreGamesYesBtnClick);
-        Btn("MoreGamesNo", ui.moreGamePopUp.transform, ui.MoreGamesNoBtnClick);
+        heroes.BuyConfirmation = Popup("BuyConfirmation", "Buy this hero?", "BuyYes", heroes.BuyYes, "BuyNo", heroes.BuyNo);
+        heroes.InsuffecientcoinsPanel = Popup("NotEnoughCash", "Not enough cash. Buy it from the store?", "BuyInApp", heroes.BuyInApp, "DontBuyInApp", heroes.DontBuyInApp);
+        ui.ExitScreen = Popup("ExitScreen", "Do you want to exit?", "ExitYes", ui.exitYesBtnClick, "ExitNo", ui.exitNoBtnClick);
+        ui.rateUsPopUp = Popup("RatePopup", "Rate us?", "RateYes", ui.rateBtnClick, "RateNo", ui.rateNoBtnClick);
+        ui.moreGamePopUp = Popup("MoreGamesPopup", "See more games?", "MoreGamesYes", ui.MoreGamesYesBtnClick, "MoreGamesNo", ui.MoreGamesNoBtnClick);
         ui.LoadingBar = Ui("LoadingBar", canvas, false);
         Label("Text", ui.LoadingBar.transform, "Loading...");
     }

@@ -45,11 +45,14 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T clone = Instantiate(original, null);
-            Transform t = clone is GameObject ? ((GameObject)(Object)clone).transform : ((Component)(Object)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
+            using (Host.Building())
+            {
+                T clone = Instantiate(original, null);
+                Transform t = clone is GameObject ? ((GameObject)(Object)clone).transform : ((Component)(Object)clone).transform;
+                t.position = position;
+                t.rotation = rotation;
+                return clone;
+            }
         }
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
