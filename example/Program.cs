@@ -90,6 +90,8 @@ public static class Program
     {
         int i;
         float f;
+        bool b;
+        if (bool.TryParse(s, out b)) return b;
         if (int.TryParse(s, out i)) return i;
         if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
         return s;
