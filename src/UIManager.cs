@@ -325,7 +325,7 @@ public class UIManager : MonoBehaviour
     }
     void onRewardedvedioCallback(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
     {
-        // Any result ends the subscription, including skipped or failed videos. Only a Finished
+        // Any result ends the subscription, including skipped or failed videos. Only a Completed
         // video with a Cash reward adds money.
         Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack -= onRewardedvedioCallback;
         if (_result == RewardVideoResults.Completed)

@@ -553,7 +553,7 @@ public class ComponentJobTests : GameTest
         foreach (GameObject part in wreck.BodyParts) part.transform.SetParent(car.transform);
         GameObject alert = new GameObject("Alert");
         using (Host.Building()) alert.AddComponent<UIBlinkingEffect>().AlertObj = alert;
-        repeatBackground scroll = new GameObject("Back", typeof(MeshRenderer)).AddComponent<repeatBackground>();
+        repeatBackground scroll = new GameObject("Back", typeof(Renderer)).AddComponent<repeatBackground>();
         CustomGameManager.currentMissionNumber = 1;
         PlayingText typing;
         using (Host.Building())

@@ -86,12 +86,6 @@ namespace UnityEngine
         protected override Vector3 extents { get { return size / 2; } }
     }
 
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-        protected override Vector3 extents { get { return Vector3.one * radius; } }
-    }
-
     /// <summary>What OnCollisionEnter and OnCollisionExit receive.</summary>
     public class Collision
     {
@@ -130,7 +124,6 @@ namespace UnityEngine
         public AudioClip clip;
         float startedAt = float.NaN;
         public void Play() { startedAt = Time.time; }
-        public void Stop() { startedAt = float.NaN; }
         public bool isPlaying { get { return clip != null && Time.time - startedAt < clip.length; } }
     }
 
@@ -150,7 +143,6 @@ namespace UnityEngine
         Material own;
         public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
     }
-    public class MeshRenderer : Renderer { }
 
     public class EllipsoidParticleEmitter : Component
     {

@@ -86,7 +86,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.timeValue += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
@@ -293,11 +292,9 @@ namespace UnityEngine
         internal static double timeValue;
         public static float time { get { return (float)timeValue; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get { return Host.frameTime; } }
         public static float timeScale = 1;
         public static float timeSinceLevelLoad { get; internal set; }
-        public static int frameCount { get { return Host.frame; } }
     }
 
     public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Escape, Return }
@@ -315,7 +312,6 @@ namespace UnityEngine
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void Save() { }
         static T Get<T>(string key, T defaultValue) { object v; return values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
@@ -338,7 +334,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
         static void Write(string line)
         {
