@@ -90,7 +90,7 @@ namespace UnityEngine
             Time.timeValue += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
 
-            foreach (Behaviour b in Live()) if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
+            foreach (Behaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
             if (Time.timeScale > 0)
             {
                 foreach (Behaviour b in Live()) Call(b, "FixedUpdate");
@@ -198,12 +198,7 @@ namespace UnityEngine
         static void SleepAll(GameObject go)
         {
             foreach (Transform t in go.transform.children.ToList()) if (t.gameObject.activeSelf) SleepAll(t.gameObject);
-            foreach (Component c in go.components.ToList())
-                if (c is Behaviour && c.enableCalled)
-                {
-                    c.enableCalled = false;
-                    Call(c, "OnDisable");
-                }
+            foreach (Component c in go.components.ToList()) if (c is Behaviour && c.enableCalled) Disable((Behaviour)c);
             routines.RemoveAll(r => r.owner.gameObject == go);
         }
 
