@@ -27,6 +27,7 @@ using UnityEngine.UI;
         {
         
         letterPause = 0.1f;
+        currentWord = "";
         i = CustomGameManager.currentMissionNumber;
         StartCoroutine(TypeText());
     }

@@ -114,11 +114,13 @@ public class SceneJobTests : GameTest
         Load("Gameplay");
         Assert.True(Shown("Mission0"));
         Assert.False(Shown("Mission1"));
-        Do("touch MissionPoint Hero0");
+        Do("touch MissionPoint Hero0", "wait 2");
         Assert.True(Shown("MissionPanel"));
         Do("leave MissionPoint Hero0");
         Assert.False(Shown("MissionPanel"));
-        Do("touch MissionPoint Hero0", "click Accept");
+        Do("touch MissionPoint Hero0", "wait 2");
+        Assert.Equal("Kill 4 gangsters", TextOf("Objective"));
+        Do("click Accept");
         Assert.True(Shown("MissionStart0"));
         Assert.False(Shown("MissionPanel"));
         foreach (v_AIController ai in Find("Mission0").GetComponentsInChildren<v_AIController>(false)) ai.currentHealth = 0;
