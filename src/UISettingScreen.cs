@@ -46,8 +46,8 @@ public class UISettingScreen : MonoBehaviour {
 
 		if (soundToggle.Equals (0)) {
 			btn_SoundToggle.GetComponent<Image>().sprite = sprite_On;
-			// Sound and music both drive the same camera AudioSource. Turning one on sets volume
-			// and unmutes it.
+			// Sound and music both drive the same camera AudioSource. Either switch off mutes it;
+			// sound on unmutes it, and music on then leaves the mute as sound set it.
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().volume = 1f;
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = false;
 		} else {
@@ -58,7 +58,6 @@ public class UISettingScreen : MonoBehaviour {
 		if (musicToggle.Equals (0)) {
 			btn_MusicToggle.GetComponent<Image>().sprite = sprite_On;
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().volume = 1f;
-			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = false;
 		} else {
 			btn_MusicToggle.GetComponent<Image>().sprite = sprite_Off;
 			FindObjectOfType<Camera>().GetComponent<AudioSource>().mute = true;

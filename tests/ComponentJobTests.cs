@@ -69,6 +69,10 @@ public class ComponentJobTests : GameTest
         Click(music);
         Assert.False(audio.mute);
         Assert.Same(on, music.GetComponent<Image>().sprite);
+        Click(sound);
+        Assert.True(audio.mute);
+        Click(sound);
+        Assert.False(audio.mute);
     }
 
     [Fact]
