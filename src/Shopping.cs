@@ -66,6 +66,19 @@ public class Shopping : MonoBehaviour
                 EventHandlers.updateCash(10000);
                 _Msg = "You have purchased 'Premium Bundle' of 10000 $. You also have rewarded bonus of 'Remove Ads' purchases";
             }
+            else
+            {
+                // A player bought in the store is unlocked and selected, as one bought with cash.
+                for (int i = 0; i < Players.Length; i++)
+                {
+                    if (Players[i].ProductID == sku)
+                    {
+                        SelectPlayer(Players[i].Name);
+                        _Msg = "You have purchased " + Players[i].Name + " successfully";
+                    }
+                }
+                UpdatePlayerStore();
+            }
 
             IntegrationManager.Instance.ShowDialogue("Congrats!", _Msg, "Thanks", "ok");
             IntegrationManager.Instance.UpdateAnalytics("Inapp_" + sku + "_Success");
@@ -278,7 +291,8 @@ public class Shopping : MonoBehaviour
             }
             else
             {
-                if (Players[i].isPurchased)
+                // A player not loaded yet keeps the purchase it has saved.
+                if (Players[i].isPurchased || PlayerPrefs.GetString(Players[i].Name + "_Status") == "Purchased")
                 {
                     PlayerPrefs.SetString(Players[i].Name + "_Status", "Purchased");
                 }

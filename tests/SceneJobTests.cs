@@ -318,6 +318,13 @@ public class SceneJobTests : GameTest
         Do("click Select1");
         Assert.Equal("Runner", EventHandlers.getPlayerSelected());
         Assert.Equal("Purchased", PlayerPrefs.GetString("Flyer_Status"));
+        Load("MainMenu");
+        Do("click Shop");
+        Assert.Equal("Purchased", PlayerPrefs.GetString("Flyer_Status"));
+        Do("click Buy3");
+        Assert.Equal("You have purchased Striker successfully", The<AlertBox>().descTxt.text);
+        Assert.Equal("Striker", EventHandlers.getPlayerSelected());
+        Assert.Equal("Selected", PlayerPrefs.GetString("Striker_Status"));
     }
 
     [Fact]
