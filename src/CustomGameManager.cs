@@ -73,6 +73,8 @@ public class CustomGameManager : MonoBehaviour
     void Start()
     {
         called = false;
+        // Gravity outlasts a scene load, and flight starts off in each scene, so it starts normal.
+        Physics.gravity = new Vector3(0, -9.8f, 0);
         MissionObjects[currentMissionNumber].SetActive(true);
 
         TotalCoins.text = "$" + PlayerPrefs.GetInt("TotalCash");

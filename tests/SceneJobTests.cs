@@ -168,6 +168,8 @@ public class SceneJobTests : GameTest
         hero.transform.position = new Vector3(0, -20, 0);
         Do("click Fly", "wait 0.2");
         Assert.True(hero.transform.position.y > -20);
+        Do("click Pause", "click Restart");
+        Assert.Equal(-9.8f, Physics.gravity.y);
     }
 
     [Fact]
