@@ -27,6 +27,9 @@ public class UIPlayerDie : MonoBehaviour {
 	void OnEnable()
 	{
 		WatchVideoPanel.SetActive(true);
+		PayCashPanel.SetActive(false);
+		timer = timeToPay;
+		timesUp = false;
 
 		PayFineBtn.onClick.RemoveAllListeners();
 		PayFineBtn.onClick.AddListener(()=>OnPayingFee());
@@ -48,25 +51,24 @@ public class UIPlayerDie : MonoBehaviour {
 
 	/// <summary>
 	/// Counts down timeToPay and, when it runs out, swaps the video panel for the pay-cash panel.
-	/// The countdown is not reset in OnEnable, so a second death continues from whatever time is
-	/// left.
+	/// OnEnable restarts the countdown, so each death gets the whole time.
 	/// </summary>
 	void Update()
 	{
 		if (!timesUp)
 		{
-			timeToPay -= Time.deltaTime;
-			if (timeToPay < 0)
+			timer -= Time.deltaTime;
+			if (timer < 0)
 			{
 				// Clamped so the display never shows a negative time.
-				timeToPay = 0;
+				timer = 0;
 				timesUp = true;
 
 				WatchVideoPanel.SetActive(false);
 				PayCashPanel.SetActive(true);
 			}
 			
-			TimeSpan time = TimeSpan.FromSeconds(timeToPay);
+			TimeSpan time = TimeSpan.FromSeconds(timer);
 			// Example: 5 seconds shows "00h 00m 05s".
 			string str = string.Format("{0:D2}h {1:D2}m {2:D2}s", time.Hours, time.Minutes, time.Seconds);
 			TimeTxt.text = str;

@@ -245,6 +245,10 @@ public class ComponentJobTests : GameTest
         Click(die.PayFineBtn);
         Assert.Equal(0, Cash);
         Assert.False(die.gameObject.activeSelf);
+        die.gameObject.SetActive(true);
+        Assert.False(die.PayCashPanel.activeSelf);
+        Host.Run(0.5f);
+        Assert.Equal("00h 00m 04s", die.TimeTxt.text);
         die = Die();
         Click(die.WatchVideoBtn);
         Assert.False(die.gameObject.activeSelf);
