@@ -8,7 +8,6 @@ public class UIShopItem : MonoBehaviour {
 	/// </summary>
 	public UIShopItem() {}
 
-	[SerializeField]
 	// Use this for initialization
 	void Awake () {
 	

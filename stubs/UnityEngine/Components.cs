@@ -152,7 +152,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public abstract class PropertyAttribute : Attribute { }
 
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public sealed class HideInInspector : Attribute { }
