@@ -160,7 +160,7 @@ public class CarComponents : MonoBehaviour
         }
         // Unlike getOff_Die, the driver stays parented here. While "Police" is true, Update pulls
         // it toward the handle.
-        if (!driver.GetComponent<AudioSource>().isPlaying)
+        if (driver != null && !driver.GetComponent<AudioSource>().isPlaying)
         {
             driver.GetComponent<AudioSource>().clip = deathSoundClips[Random.Range(0, deathSoundClips.Length)];
             driver.GetComponent<AudioSource>().Play();

@@ -49,6 +49,7 @@ public class UICompletedMission : MonoBehaviour {
 	{
 		des = desc;
 		descriptionTxt.text = string.Empty;
+		AcceptBtn.gameObject.SetActive(false);
 		foreach (char letter in des)
 		{
 			descriptionTxt.text += letter;

@@ -47,6 +47,7 @@ public class UIFailedMission : MonoBehaviour {
 	{
 		des = desc;
 		descriptionTxt.text = string.Empty;
+		AcceptBtn.gameObject.SetActive(false);
 		foreach (char letter in des)
 		{
 			descriptionTxt.text += letter;

@@ -58,7 +58,7 @@ public class UIPauseGame : MonoBehaviour {
 	public void UpdateSensTxt(float Value)
 	{
 		// Also stores the value under the MouseSensitivity key so it persists between sessions.
-		SensTxt.text = Value.ToString("0.0f");
+		SensTxt.text = Value.ToString("0.0");
 		SensValue = Value;
 		PlayerPrefs.SetFloat("MouseSensitivity",Value);
 	}

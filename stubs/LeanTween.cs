@@ -56,6 +56,11 @@ public class LeanTween : MonoBehaviour
         return Add(gameObject, gameObject.transform.localScale, to, time, v => gameObject.transform.localScale = v);
     }
 
+    public static void cancel(GameObject gameObject)
+    {
+        tweens.RemoveAll(d => d.target == gameObject);
+    }
+
     public static LTDescr moveLocalZ(GameObject gameObject, float to, float time)
     {
         Transform t = gameObject.transform;

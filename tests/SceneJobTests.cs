@@ -241,7 +241,7 @@ public class SceneJobTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Do("click Pause");
         Find("Sensitivity").GetComponent<Slider>().value = 5;
-        Assert.Equal("5.0f", TextOf("SensitivityValue"));
+        Assert.Equal("5.0", TextOf("SensitivityValue"));
         Assert.Equal(5, PlayerPrefs.GetFloat("MouseSensitivity"));
         Do("click Yes");
         Assert.Equal("MainMenu", Scene);
