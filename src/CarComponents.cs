@@ -120,7 +120,7 @@ public class CarComponents : MonoBehaviour
             if (!driver.GetComponent<AudioSource>().isPlaying)
             {
                 StopAllCoroutines(); 
-                StartCoroutine(playEngineSound());
+                StartCoroutine(playDriverSounds());
                 Destroy(driver.gameObject, 10);
             }
             
@@ -137,7 +137,7 @@ public class CarComponents : MonoBehaviour
         }
     }
 
-    IEnumerator playEngineSound()
+    IEnumerator playDriverSounds()
     {
         driver.GetComponent<AudioSource>().clip = dialogue[Random.Range(0, dialogue.Length)];
         driver.GetComponent<AudioSource>().Play();

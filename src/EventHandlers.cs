@@ -7,7 +7,7 @@ public class EventHandlers : MonoBehaviour
 
     public delegate void PlayerSelected(string playerName);
 
-    public delegate void PlayerGameTime(float playerName);
+    public delegate void PlayerGameTime(float gameTime);
 
     public delegate void PlayerKillsCivilians(int CivKills);
     public delegate void PlayerKillsCGangster(int GangsterKills);

@@ -120,7 +120,7 @@ public class UICallMission : MonoBehaviour
         int ranValue = UnityEngine.Random.Range(0, 3);
         if (ranValue > 1)
         {
-            IntegrationManager.Instance.ShowAdmobInterstetials();
+            IntegrationManager.Instance.ShowAdmobInterstitials();
         }
     }
 

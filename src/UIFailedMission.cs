@@ -30,14 +30,14 @@ public class UIFailedMission : MonoBehaviour {
 		StopAllCoroutines();
 	}
 
-	public void SetScreenAttributes(string _missionObj,string _fialedMsg,int _bonus)
+	public void SetScreenAttributes(string _missionObj,string _failedMsg,int _bonus)
 	{
 		objTxt.text = _missionObj;
 		rewardTxt.text = _bonus.ToString();
 		reward = _bonus;
 
 		StopAllCoroutines();
-		StartCoroutine(typeDescription(_fialedMsg));
+		StartCoroutine(typeDescription(_failedMsg));
 	}
 
 	/// <summary>

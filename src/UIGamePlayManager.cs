@@ -61,21 +61,21 @@ public class UIGamePlayManager : MonoBehaviour
     public void ResetMissionUI()
     {
 
-        foreach (GameObject ui1 in OnCiviliansKillsMissionUI)
+        foreach (GameObject ui in OnCiviliansKillsMissionUI)
         {
-            ui1.SetActive(false);
+            ui.SetActive(false);
         }
-        foreach (GameObject ui2 in OnGangsterKillsMissionUI)
+        foreach (GameObject ui in OnGangsterKillsMissionUI)
         {
-            ui2.SetActive(false);
+            ui.SetActive(false);
         }
-        foreach (GameObject ui3 in OnBikeRidingMissionUI)
+        foreach (GameObject ui in OnBikeRidingMissionUI)
         {
-            ui3.SetActive(false);
+            ui.SetActive(false);
         }
-        foreach (GameObject ui4 in OnCarRidingMissionUI)
+        foreach (GameObject ui in OnCarRidingMissionUI)
         {
-            ui4.SetActive(false);
+            ui.SetActive(false);
         }
 
 

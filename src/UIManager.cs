@@ -320,14 +320,14 @@ public class UIManager : MonoBehaviour
     {
         // Subscribe before showing the ad. The 250 passed here comes back as _valueOfReward, and
         // that is the amount credited.
-        Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack += onRewardedvedioCallback;
+        Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack += onRewardedVideoCallback;
         Zalrotro.IntegrationManager.Instance.ShowUnityAds_RewardedVideo(Zalrotro.RewardType.Cash, 250);
     }
-    void onRewardedvedioCallback(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
+    void onRewardedVideoCallback(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
     {
         // Any result ends the subscription, including skipped or failed videos. Only a Completed
         // video with a Cash reward adds money.
-        Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack -= onRewardedvedioCallback;
+        Zalrotro.IntegrationManager.Instance.OnRewardedVideoCallBack -= onRewardedVideoCallback;
         if (_result == RewardVideoResults.Completed)
         {
             if (_rewardType == RewardType.Cash)

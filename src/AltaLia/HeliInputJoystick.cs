@@ -14,7 +14,7 @@ namespace AltaLia
         bool held;
         Vector2 pressPoint;
 
-        public bool getHelliInput()
+        public bool getHeliInput()
         {
             return held;
         }

@@ -90,7 +90,7 @@ namespace AltaLia
                     // ground hMove keeps its last value.
                     if (controlMode == ControlMode.joystick && IsOnGround == false)
                     {
-                        if (JoystickController.getHelliInput())
+                        if (JoystickController.getHeliInput())
                         {
                             // MaxY and MaxX hold the previous axis reading. Both branches add axis
                             // × deltaTime, but only on frames where the reading changed, so a

@@ -75,7 +75,7 @@ namespace Zalrotro
             });
         }
 
-        public void ShowAdmobInterstetials() { AdNetwork.Show("interstitial"); }
+        public void ShowAdmobInterstitials() { AdNetwork.Show("interstitial"); }
         public void ShowUnity_SkipableVideo() { AdNetwork.Show("skippable video"); }
         public void HideBannerForcefully() { AdNetwork.Show("banner hidden"); }
 
