@@ -170,7 +170,7 @@ public class CarComponents : MonoBehaviour
 
     void LaunchMissile()
     {
-        GameObject missile = Instantiate(Missile, MissileFirePoint.transform.position, MissileFirePoint.transform.rotation) as GameObject;
+        GameObject missile = Instantiate(Missile, MissileFirePoint.transform.position, MissileFirePoint.transform.rotation);
 
         vProjectileControl projectile = missile.GetComponent<vProjectileControl>();
         projectile.shooterTransform = transform;
@@ -204,7 +204,6 @@ public class CarComponents : MonoBehaviour
         try
         {
             Rigidbody bulletRb = bullet.GetComponent<Rigidbody>();
-            bulletRb.mass = bulletRb.mass / 1;
             bulletRb.AddForce(dir.normalized * 30, ForceMode.Impulse);
 
         }

@@ -42,8 +42,7 @@ public static class Constants
 
     public static int GetTotalCash()
     {
-        int totalCash = PlayerPrefs.GetInt("TotalCash", 0);
-        return totalCash;
+        return PlayerPrefs.GetInt("TotalCash", 0);
     }
 
     /// <summary>
@@ -52,9 +51,7 @@ public static class Constants
     /// </summary>
     public static void SetTotalCash(int newVal)
     {
-        int totalCash = GetTotalCash();
-        int tempTotalCash = totalCash + newVal;
-        PlayerPrefs.SetInt("TotalCash", tempTotalCash);
+        PlayerPrefs.SetInt("TotalCash", GetTotalCash() + newVal);
     }
 
 
@@ -63,8 +60,7 @@ public static class Constants
     /// </summary>
     public static void ConsumeTotalCash(int consumeCash)
     {
-        int totalCash = GetTotalCash();
-        int tempTotalCash = totalCash - consumeCash;
+        int tempTotalCash = GetTotalCash() - consumeCash;
         if (tempTotalCash < 0)
         {
             tempTotalCash = 0;
@@ -75,8 +71,7 @@ public static class Constants
 
     public static int GetTotalScore()
     {
-        int totalScore = PlayerPrefs.GetInt("TotalScore", 0);
-        return totalScore;
+        return PlayerPrefs.GetInt("TotalScore", 0);
     }
 
     /// <summary>
@@ -84,9 +79,7 @@ public static class Constants
     /// </summary>
     public static void SetTotalScore(int newVal)
     {
-        int totalScore = GetTotalScore();
-        int tempTotalScore = totalScore + newVal;
-        PlayerPrefs.SetInt("TotalScore", tempTotalScore);
+        PlayerPrefs.SetInt("TotalScore", GetTotalScore() + newVal);
     }
 
     /// <summary>
@@ -94,8 +87,7 @@ public static class Constants
     /// </summary>
     public static string GetVehicleControl()
     {
-        string VehicleControl = PlayerPrefs.GetString("VehicleControl", "buttons");
-        return VehicleControl;
+        return PlayerPrefs.GetString("VehicleControl", "buttons");
     }
 
     public static void SetVehicleControl(string newVal)

@@ -31,7 +31,7 @@ public class MissionEndScript : MonoBehaviour
                 // there.
                 case 3:
                     CustomGameManager.Instance.ShowHidePanel.SetActive(true);
-                    GameObject Statue_Girl=Instantiate(girls, GameObject.FindGameObjectWithTag("Drop").transform.position, Quaternion.identity);
+                    Instantiate(girls, GameObject.FindGameObjectWithTag("Drop").transform.position, Quaternion.identity);
                     // The panel stays shown for two seconds before completion runs.
                     yield return new WaitForSeconds(2f);
 

@@ -65,7 +65,7 @@ public class Statististics :UIBaseScreen
                     t.Minutes,
                     t.Seconds);
 
-        GameplayTimerTxt.text = _timeTaken.ToString();
+        GameplayTimerTxt.text = _timeTaken;
     }
 
     public override void CiviliansKills(int CivilianKills)
